@@ -41,7 +41,7 @@ public class TileManager : MonoBehaviour {
 			&& !units.Any(u => u.transform.position == tile.transform.position)
 			&& !PlayerManager.Zombies.Exists(z => z.transform.position == tile.transform.position));
 	}
-	// The free tile in range that is clearly nearer goal, else from.
+	// The free tile in range nearest goal if clearly nearer than from, else from.
 	public static Vector3 StepTowards(Vector3 from, Vector3 goal, float range)
 	{
 		Vector3 best = from;
