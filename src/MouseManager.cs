@@ -15,11 +15,11 @@ public class MouseManager : MonoBehaviour {
 	void Update () {
         if (Input.GetMouseButtonDown(0))
         {
-            NewMethod();
+            CastRay();
         }
     }
 
-    private void NewMethod()
+    private void CastRay()
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
