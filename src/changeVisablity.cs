@@ -13,8 +13,7 @@ public class changeVisablity : MonoBehaviour
 	}
     public void OnTriggerStay(Collider other)
     {
-        string instance = other.gameObject.tag;
-        if (instance == "Townie")
+        if (other.gameObject.tag == "Townie")
         {
         }
     }
